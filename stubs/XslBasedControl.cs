@@ -48,6 +48,11 @@ namespace SyvoLor.Cms.Display
 			CmsRenderContents(output);
 		}
 
+		protected virtual void CmsRenderContents(HtmlTextWriter output)
+		{
+			_transform.Transform(XmlXDoc, _parameters, output);
+		}
+
 		string IAttributeAccessor.GetAttribute(string key)
 		{
 			return null;
@@ -59,16 +64,12 @@ namespace SyvoLor.Cms.Display
 			PropertyDescriptor property = TypeDescriptor.GetProperties(this)[key.Substring(1)];
 			property.SetValue(this, property.Converter.ConvertFromInvariantString(value));
 		}
-
-		protected virtual void CmsRenderContents(HtmlTextWriter output)
-		{
-			_transform.Transform(XmlXDoc, _parameters, output);
-		}
 	}
 
 	/// <summary>
-	/// Mono's page compiler leaves out the cast that a combination of a nested enum's flags needs
-	/// (Display="ShowTwitter, ShowDigg"), so such attributes are set at run time instead.
+	/// Mono's page compiler leaves out the cast that a combination of an enum's flags needs when the
+	/// enum is nested (Display="ShowTwitter, ShowDigg" does not compile), so such attributes are
+	/// renamed here and set at run time through IAttributeAccessor instead.
 	/// </summary>
 	public class XslBasedControlBuilder : ControlBuilder
 	{

@@ -11,15 +11,21 @@ public class BlockTests
 	static readonly string Example = Environment.GetEnvironmentVariable("EXAMPLE");
 	const string Block = "<span class=\"SocialMediaBookmarksTitle\">";
 
-	// Stores a block with these elements, requests the page for it, then removes the block.
+	// Writes a file of the test's own into the example site for the length of one request.
+	static string With(string file, string text, Func<string> request)
+	{
+		string path = Path.Combine(Example, file);
+		File.WriteAllText(path, text);
+		try { return request(); }
+		finally { File.Delete(path); }
+	}
+
 	static string Get(string page, string elements)
 	{
 		string name = "test" + Guid.NewGuid().ToString("N");
-		string path = Path.Combine(Example, "App_Data", "Blocks", name + ".xml");
-		File.WriteAllText(path, "<BlockData><Elements><SocialMediaBookmarks>" + elements
-			+ "</SocialMediaBookmarks></Elements></BlockData>");
-		try { return new WebClient().DownloadString(Site + page + "?block=" + name); }
-		finally { File.Delete(path); }
+		return With("App_Data/Blocks/" + name + ".xml", "<BlockData><Elements><SocialMediaBookmarks>" + elements
+			+ "</SocialMediaBookmarks></Elements></BlockData>",
+			() => new WebClient().DownloadString(Site + page + "?block=" + name));
 	}
 
 	static string Show(string elements) { return Get("/Default.aspx", elements); }
@@ -41,6 +47,7 @@ public class BlockTests
 		Assert.Contains("share('Digg')", html);
 		Assert.Contains("share('LinkedIn')", html);
 		Assert.DoesNotContain("share('Facebook')", html);
+		Assert.Equal(2, Regex.Matches(html, " ~ ").Count);
 		Assert.Equal(2, Regex.Matches(html, "</a> ~ <a").Count);
 		int script = html.IndexOf("<script type='text/javascript' src='/ContentMgmt/Blocks/SocialMediaBookmarks/Support/SocialMediaSupport.js'></script>");
 		Assert.InRange(script, 0, html.IndexOf(Block));
@@ -66,17 +73,13 @@ public class BlockTests
 	public void StoredDisplayXslPicksTheStylesheet()
 	{
 		string name = "Test" + Guid.NewGuid().ToString("N") + ".xsl";
-		string path = Path.Combine(Example, "ContentMgmt", "Blocks", "SocialMediaBookmarks", "XSL", name);
-		File.WriteAllText(path, "<xsl:stylesheet version=\"1.0\" xmlns:xsl=\"http://www.w3.org/1999/XSL/Transform\">"
+		string html = With("ContentMgmt/Blocks/SocialMediaBookmarks/XSL/" + name,
+			"<xsl:stylesheet version=\"1.0\" xmlns:xsl=\"http://www.w3.org/1999/XSL/Transform\">"
 			+ "<xsl:param name=\"TitleString\"/><xsl:template match=\"/\">Picked: <xsl:value-of select=\"$TitleString\"/>"
-			+ "</xsl:template></xsl:stylesheet>");
-		try
-		{
-			string html = Show("<Title>Hi</Title><DISPLAYXSL>SocialMediaBookmarks/XSL/" + name + "</DISPLAYXSL>");
-			Assert.Contains("Picked: Hi", html);
-			Assert.DoesNotContain(Block, html);
-		}
-		finally { File.Delete(path); }
+			+ "</xsl:template></xsl:stylesheet>",
+			() => Show("<Title>Hi</Title><DISPLAYXSL>SocialMediaBookmarks/XSL/" + name + "</DISPLAYXSL>"));
+		Assert.Contains("Picked: Hi", html);
+		Assert.DoesNotContain(Block, html);
 	}
 
 	[Fact]
@@ -99,21 +102,16 @@ public class BlockTests
 	public void PageDeclaringTheBlockInMarkupRendersIt()
 	{
 		string name = "Test" + Guid.NewGuid().ToString("N") + ".aspx";
-		string path = Path.Combine(Example, name);
-		File.WriteAllText(path, "<%@ Page Language=\"C#\" %>\n"
+		string html = With(name, "<%@ Page Language=\"C#\" %>\n"
 			+ "<%@ Register TagPrefix=\"cms\" Namespace=\"SyvoLor.Cms.Display\" Assembly=\"SyvoLor.Cms.SocialMediaBookmarks\" %>\n"
 			+ "<html><body><form runat=\"server\"><cms:SocialMediaBookmarks runat=\"server\" "
-			+ "Display=\"ShowTwitter, ShowDigg\" Title=\"Share\" SeparatorChar=\"|\" /></form></body></html>");
-		try
-		{
-			string html = new WebClient().DownloadString(Site + "/" + name);
-			Assert.Contains(Block + "Share</span>", html);
-			Assert.Contains(">Twitter</a>|<a", html);
-			Assert.Contains(">Digg</a></div>", html);
-			Assert.DoesNotContain("share('Facebook')", html);
-			Assert.DoesNotContain("share('LinkedIn')", html);
-		}
-		finally { File.Delete(path); }
+			+ "Display=\"ShowTwitter, ShowDigg\" Title=\"Share\" SeparatorChar=\"|\" /></form></body></html>",
+			() => new WebClient().DownloadString(Site + "/" + name));
+		Assert.Contains(Block + "Share</span>", html);
+		Assert.Contains(">Twitter</a>|<a", html);
+		Assert.Contains(">Digg</a></div>", html);
+		Assert.DoesNotContain("share('Facebook')", html);
+		Assert.DoesNotContain("share('LinkedIn')", html);
 	}
 
 	[Fact]

@@ -13,7 +13,7 @@
 
 	<xsl:template match="/">
 		<div class="SocialMediaBookmarks">
-			<span class="SocialMediaBookmarksTitle"><xsl:value-of select="$TitleString"/></span>
+			<span class="SocialMediaBookmarksTitle"><xsl:value-of select="$TitleString"/></span><xsl:text> </xsl:text>
 			<xsl:call-template name="Link">
 				<xsl:with-param name="site">Twitter</xsl:with-param>
 				<xsl:with-param name="show" select="$ShowTwitter"/>
