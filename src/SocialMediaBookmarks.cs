@@ -189,11 +189,11 @@ namespace SyvoLor.Cms.Display
 		{
 			// On the workstation the script is registered with the page loader; elsewhere a script
 			// tag is written before the block's markup.
-			if(SyvoLor.Cms.Utilities.StateData.IsWorkstation)
-				SyvoLor.Cms.Utilities.StateData.AddScriptToPage(Page,"tic_Utilities.LoadScriptFile('/ContentMgmt/Blocks/SocialMediaBookmarks/Support/SocialMediaSupport.js');");
+			if(StateData.IsWorkstation)
+				StateData.AddScriptToPage(Page,"tic_Utilities.LoadScriptFile('/ContentMgmt/Blocks/SocialMediaBookmarks/Support/SocialMediaSupport.js');");
 			else
 				output.Write("<script type='text/javascript' src='{0}'></script>",
-					SyvoLor.Cms.Utilities.StateData.ExpandBlock("SocialMediaBookmarks/Support/SocialMediaSupport.js"));
+					StateData.ExpandBlock("SocialMediaBookmarks/Support/SocialMediaSupport.js"));
 			// Runs after the script include, so the support script comes ahead of the rendered
 			// icons in the output.
 			base.CmsRenderContents(output);
